@@ -172,6 +172,8 @@ public class AdmobCuy : MonoBehaviour, IRewardedVideoAdListener
 
 	public void ShowBanner ()
 	{
+		if (bannerView != null)
+			bannerView.Destroy ();
 		bannerView = new BannerView(idBaban, AdSize.SmartBanner, AdPosition.Top);
 		// Only this top banner has the Appodeal fallback.
 		bannerView.OnAdFailedToLoad += HandleOnAdFailedToLoad;
@@ -202,6 +204,8 @@ public class AdmobCuy : MonoBehaviour, IRewardedVideoAdListener
 
 	public void BanBottom()
 	{
+		if (bannerView != null)
+			bannerView.Destroy ();
 		bannerView = new BannerView(idBaban, AdSize.SmartBanner, AdPosition.Bottom);
 		AdRequest reeqD = new AdRequest.Builder().Build();
 		// Load the banner with the request.
@@ -212,6 +216,8 @@ public class AdmobCuy : MonoBehaviour, IRewardedVideoAdListener
 
 	public void BanRec()
 	{
+		if (bannerView != null)
+			bannerView.Destroy ();
 		bannerView = new BannerView(idBaban, AdSize.MediumRectangle, AdPosition.Top);
 		// Create an empty ad request.
 		AdRequest reeew = new AdRequest.Builder().Build();

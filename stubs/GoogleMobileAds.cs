@@ -54,6 +54,11 @@ namespace GoogleMobileAds.Api
 		{
 			Console.WriteLine (name + " hidden");
 		}
+
+		public void Destroy ()
+		{
+			Console.WriteLine (name + " destroyed");
+		}
 	}
 
 	// A shown interstitial is used up until it is requested again.

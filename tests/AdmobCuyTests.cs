@@ -30,7 +30,6 @@ public class AdmobCuyTests
 		typeof (Appodeal).GetField ("loaded", BindingFlags.NonPublic | BindingFlags.Static).SetValue (null, 0);
 	}
 
-	// What the stand-ins printed since the last call.
 	string Printed ()
 	{
 		string printed = console.ToString ();
@@ -98,7 +97,7 @@ public class AdmobCuyTests
 
 		Environment.SetEnvironmentVariable ("ADMOB_NO_FILL", "1");
 		ads.ShowBanner ();
-		Assert.Equal ("Appodeal top banner shown", Printed ().Trim ());
+		Assert.Equal ("AdMob banner SmartBanner Top destroyed\nAppodeal top banner shown", Printed ().Trim ());
 	}
 
 	[Fact]
@@ -109,7 +108,7 @@ public class AdmobCuyTests
 		Assert.Equal ("AdMob banner SmartBanner Bottom shown", Printed ().Trim ());
 		ads.BanRec ();
 		ads.KillBanRec ();
-		Assert.Equal ("AdMob banner MediumRectangle Top shown\nAdMob banner MediumRectangle Top hidden", Printed ().Trim ());
+		Assert.Equal ("AdMob banner SmartBanner Bottom destroyed\nAdMob banner MediumRectangle Top shown\nAdMob banner MediumRectangle Top hidden", Printed ().Trim ());
 	}
 
 	[Fact]
