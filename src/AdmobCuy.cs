@@ -45,11 +45,9 @@ public class AdmobCuy : MonoBehaviour, IRewardedVideoAdListener
 		iniAppoDeal ();
 		FreeCoins.gameObject.SetActive (true);
 		interstitial = new InterstitialAd(idBibin);
-		AdRequest requestedStitial = new AdRequest.Builder().Build();
-		interstitial.LoadAd(requestedStitial);
+		interstitial.LoadAd(new AdRequest.Builder().Build());
 		rewardBasedVideo = RewardBasedVideoAd.Instance;
-		AdRequest requestReward = new AdRequest.Builder().Build();
-		rewardBasedVideo.LoadAd(requestReward, rewars);
+		rewardBasedVideo.LoadAd(new AdRequest.Builder().Build(), rewars);
 	}
 
 	public void iniAppoDeal()
@@ -177,9 +175,8 @@ public class AdmobCuy : MonoBehaviour, IRewardedVideoAdListener
 		bannerView = new BannerView(idBaban, AdSize.SmartBanner, AdPosition.Top);
 		// Only this top banner has the Appodeal fallback.
 		bannerView.OnAdFailedToLoad += HandleOnAdFailedToLoad;
-		AdRequest reqD = new AdRequest.Builder().Build();
 		// Load the banner with the request.
-		bannerView.LoadAd(reqD);
+		bannerView.LoadAd(new AdRequest.Builder().Build());
 		// Show the banner.
 		bannerView.Show();
 	}
@@ -207,9 +204,8 @@ public class AdmobCuy : MonoBehaviour, IRewardedVideoAdListener
 		if (bannerView != null)
 			bannerView.Destroy ();
 		bannerView = new BannerView(idBaban, AdSize.SmartBanner, AdPosition.Bottom);
-		AdRequest reeqD = new AdRequest.Builder().Build();
 		// Load the banner with the request.
-		bannerView.LoadAd(reeqD);
+		bannerView.LoadAd(new AdRequest.Builder().Build());
 		// Show the banner.
 		bannerView.Show();
 	}
@@ -220,9 +216,8 @@ public class AdmobCuy : MonoBehaviour, IRewardedVideoAdListener
 			bannerView.Destroy ();
 		bannerView = new BannerView(idBaban, AdSize.MediumRectangle, AdPosition.Top);
 		// Create an empty ad request.
-		AdRequest reeew = new AdRequest.Builder().Build();
 		// Load the banner with the request.
-		bannerView.LoadAd(reeew);
+		bannerView.LoadAd(new AdRequest.Builder().Build());
 
 		bannerView.Show();
 	}
