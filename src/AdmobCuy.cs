@@ -19,12 +19,12 @@ public class AdmobCuy : MonoBehaviour, IRewardedVideoAdListener
 	private int tryShowReward = 0;
 
 	private string appKey = "YOUR_APPODEAL_APP_KEY";
-	private string idBaban = "YOUR_ADMOB_BANNER_UNIT_ID";
-	private string idBibin = "YOUR_ADMOB_INTERSTITIAL_UNIT_ID";
-	private string rewars = "YOUR_ADMOB_REWARDED_UNIT_ID";
+	private string bannerId = "YOUR_ADMOB_BANNER_UNIT_ID";
+	private string interstitialId = "YOUR_ADMOB_INTERSTITIAL_UNIT_ID";
+	private string rewardedId = "YOUR_ADMOB_REWARDED_UNIT_ID";
 
-	private int coco = 100;
-	private int cici = 50;
+	private int admobCoins = 100;
+	private int appodealCoins = 50;
 
 
 	public void Awake (){
@@ -44,10 +44,10 @@ public class AdmobCuy : MonoBehaviour, IRewardedVideoAdListener
 		// registers the callbacks again.
 		iniAppoDeal ();
 		FreeCoins.gameObject.SetActive (true);
-		interstitial = new InterstitialAd(idBibin);
+		interstitial = new InterstitialAd(interstitialId);
 		interstitial.LoadAd(new AdRequest.Builder().Build());
 		rewardBasedVideo = RewardBasedVideoAd.Instance;
-		rewardBasedVideo.LoadAd(new AdRequest.Builder().Build(), rewars);
+		rewardBasedVideo.LoadAd(new AdRequest.Builder().Build(), rewardedId);
 	}
 
 	public void iniAppoDeal()
@@ -93,11 +93,11 @@ public class AdmobCuy : MonoBehaviour, IRewardedVideoAdListener
 
 	public void HandleRewardBasedVideoRewarded (object sender, Reward args)
 	{
-		// Adds coco to the saved total, e.g. 250 saved becomes 350.
-		PlayerPrefs.SetInt ("totalCoins", PlayerPrefs.GetInt ("totalCoins", 0) + coco);
+		// Adds admobCoins to the saved total, e.g. 250 saved becomes 350.
+		PlayerPrefs.SetInt ("totalCoins", PlayerPrefs.GetInt ("totalCoins", 0) + admobCoins);
 
 		GameGlobals.Instance.achievements.Reset ();
-		coco = 100;
+		admobCoins = 100;
 	}
 
 	// вызывается по клику на кнопку воспроизведения рекламы видео
@@ -127,11 +127,11 @@ public class AdmobCuy : MonoBehaviour, IRewardedVideoAdListener
 	}
 	public void onRewardedVideoFinished(int amount, string name) 
 	{
-		// Appodeal pays cici, so 250 saved becomes 300.
-		PlayerPrefs.SetInt ("totalCoins", PlayerPrefs.GetInt ("totalCoins", 0) + cici);
+		// Appodeal pays appodealCoins, so 250 saved becomes 300.
+		PlayerPrefs.SetInt ("totalCoins", PlayerPrefs.GetInt ("totalCoins", 0) + appodealCoins);
 
 		GameGlobals.Instance.achievements.Reset ();
-		cici = 50;
+		appodealCoins = 50;
 	}
 
 	private void refreshScoreCoins()
@@ -172,7 +172,7 @@ public class AdmobCuy : MonoBehaviour, IRewardedVideoAdListener
 	{
 		if (bannerView != null)
 			bannerView.Destroy ();
-		bannerView = new BannerView(idBaban, AdSize.SmartBanner, AdPosition.Top);
+		bannerView = new BannerView(bannerId, AdSize.SmartBanner, AdPosition.Top);
 		// Only this top banner has the Appodeal fallback.
 		bannerView.OnAdFailedToLoad += HandleOnAdFailedToLoad;
 		// Load the banner with the request.
@@ -203,7 +203,7 @@ public class AdmobCuy : MonoBehaviour, IRewardedVideoAdListener
 	{
 		if (bannerView != null)
 			bannerView.Destroy ();
-		bannerView = new BannerView(idBaban, AdSize.SmartBanner, AdPosition.Bottom);
+		bannerView = new BannerView(bannerId, AdSize.SmartBanner, AdPosition.Bottom);
 		// Load the banner with the request.
 		bannerView.LoadAd(new AdRequest.Builder().Build());
 		// Show the banner.
@@ -214,7 +214,7 @@ public class AdmobCuy : MonoBehaviour, IRewardedVideoAdListener
 	{
 		if (bannerView != null)
 			bannerView.Destroy ();
-		bannerView = new BannerView(idBaban, AdSize.MediumRectangle, AdPosition.Top);
+		bannerView = new BannerView(bannerId, AdSize.MediumRectangle, AdPosition.Top);
 		// Create an empty ad request.
 		// Load the banner with the request.
 		bannerView.LoadAd(new AdRequest.Builder().Build());
